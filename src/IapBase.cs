@@ -78,7 +78,7 @@ public class IapBase : MonoBehaviour, IStoreListener
             {
                 string anid =  ((string)(thisp.definition.storeSpecificId)).ToString().ToUpper();
 
-                if (anid.Equals("MAGICFULLGAME"))
+                if (anid.Equals("PBNKIDSFULLGAME"))
                 {
                     Debug.Log("success in receipt check");
                     gotpremiumyes = true;
@@ -103,7 +103,7 @@ public class IapBase : MonoBehaviour, IStoreListener
             {
                 string anid = ((string)(thisp.definition.storeSpecificId)).ToString().ToUpper();
 
-                if (anid.Equals("MAGICFULLGAME"))
+                if (anid.Equals("PBNKIDSFULLGAME"))
                 {
                     Debug.Log("success in receipt check");
                     gotpremiumyes = true;

@@ -570,7 +570,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 	}
 	public void show_IAP_overlay()
 	{
-		gate_passed_show_IAP_overlay();
+		show_parental_gate();
 	}
 	private void gate_passed_show_IAP_overlay()
 	{

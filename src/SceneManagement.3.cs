@@ -1,9 +1,7 @@
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using System.Collections.Generic;
 using UnityEngine.UI;
 using SpriteTile;
-using Stores;
 
 
 public partial class SceneManagement : ScriptsThatSaveLoad
@@ -270,7 +268,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 					winner_A = (check_for_percentage_complete (new Int2(i, j)) < 100) | !hide_completed;
 					winner_B = (check_for_percentage_complete (new Int2(i, j)) == 100 | check_for_percentage_complete (new Int2(i, j)) == 0) | !hide_partial;
 					winner_C = (check_for_percentage_complete (new Int2(i, j)) > 0) | !hide_new;
-					if (winner_A & winner_B & winner_C) {
+					if (winner_A & winner_B & winner_C & passes_tag_filters (i, j)) {
 						filtered_images.Add (new Int2 (i, j));
 					}
 				}
@@ -280,6 +278,18 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 
 	void determine_hide_compl_buttons()
 	{
+		HideCompl_ticked.SetActive (hide_completed);
+		HideCompl_ticked_P.SetActive (hide_completed);
+		HideCompl_unticked.SetActive (!hide_completed);
+		HideCompl_unticked_P.SetActive (!hide_completed);
+	}
+
+	// A filter of "any" lets every picture through, any other value only the pictures with that tag.
+	bool passes_tag_filters(int i, int j)
+	{
+		List<string> tags = all_DB_image_tags [i] [j];
+		return (filter_size.Equals ("any") | tags.Contains (filter_size)) & (filter_pixelation.Equals ("any") | tags.Contains (filter_pixelation))
+			& (filter_object.Equals ("any") | tags.Contains (filter_object)) & (filter_abstract.Equals ("any") | tags.Contains (filter_abstract));
 	}
 
 	/// <summary>

@@ -6,7 +6,7 @@ using System.Linq;
 using PreviewLabs;
 using System;
 
-public class SceneManagement : ScriptsThatSaveLoad  {
+public partial class SceneManagement : ScriptsThatSaveLoad  {
 
 
 
@@ -560,6 +560,14 @@ public class SceneManagement : ScriptsThatSaveLoad  {
 	}
 
 	void record_image_tags(){
+		List<string> tagwords = create_stringlist(new string[]{"small", "medium", "large", "painting", "photo", "pixelart", "person", "animal", "object", "natural", "abstract", "fantasy"});
+		all_DB_image_tags = new List<List<List<string>>>();
+		for(int i=0; i<all_DB_images.Count; i++){
+			all_DB_image_tags.Add(new List<List<string>>());
+			foreach(Texture2D picture in all_DB_images[i]){
+				all_DB_image_tags[i].Add(tagwords.FindAll(tag => picture.name.Contains(tag)));
+			}
+		}
 	}
 
 

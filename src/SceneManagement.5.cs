@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.EventSystems;
 using System.Collections.Generic;
 using System;
 using UnityEngine.Purchasing;
@@ -28,8 +27,9 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
 
         string col_str = what_to_call_colors_text();
 
-        palette_counterText_L.GetComponent<UnityEngine.UI.Text>().text = col_str + "\n" + first + "-" + second + " of " + palette.Count;
-        palette_counterText_P.GetComponent<UnityEngine.UI.Text>().text = col_str + " " + first + "-" + second + " of " + palette.Count;
+        string of_str = what_to_call_of_text();
+        palette_counterText_L.GetComponent<UnityEngine.UI.Text>().text = col_str + "\n" + first + "-" + second + " " + of_str + " " + palette.Count;
+        palette_counterText_P.GetComponent<UnityEngine.UI.Text>().text = col_str + " " + first + "-" + second + " " + of_str + " " + palette.Count;
     }
 
     private void old_show_colorpalette() {
@@ -401,7 +401,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
             return 0;
         } else {
             biggest = 0;
-            smallest = (listsofar.Count -1);
+            smallest = listsofar.Count;
             bool found = false;
             while (found == false) {
                 if ((smallest - biggest) > 1) {

@@ -283,6 +283,8 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
 				sorted_procedural_count.RemoveAt (0);
 				
 				
+				bool toggle_when_off = false;
+
 				// build a palette for the rest:
 				while (sorted_procedural_count.Count > 0 & palette.Count < max_count) {
 					
@@ -320,13 +322,11 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
 						
 					}
 					
-					bool toggle_when_off = false;
-					
 					toggle_when_off = !toggle_when_off;
 					
-					// toggle_when_off is always true here. Once the palette reaches
-					// min_half_count, this branch runs whenever use_switcher is true, and it then
-					// only discards the lowest-scored candidate instead of adding a color.
+					// toggle_when_off alternates from pass to pass. Once the palette reaches
+					// min_half_count and use_switcher is true, every other pass discards the
+					// lowest-scored candidate instead of adding a color.
 					if (palette.Count >= min_half_count && can_switch == can_instantly_reduce && toggle_when_off == true) {
 						
 						//take a swing at replacing the min with the max color

@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using System;
 using System.Collections.Generic;
 using SpriteTile;
-using Stores;
 using UnityEngine.Purchasing;
 using System.Xml.Serialization;
 

@@ -394,6 +394,8 @@ public partial class SceneManagement: ScriptsThatSaveLoad {
 	string filter_pixelation;
 	string filter_object;
 	string filter_abstract;
+	// each picture's tags: the filter words that its texture's name holds, indexed like all_DB_images
+	List<List<List<string>>> all_DB_image_tags;
 
 
 	public GameObject JustDonePics_Btn;
