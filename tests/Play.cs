@@ -62,13 +62,19 @@ static class Play
 		scene.frames(60);
 	}
 
-	// A tap on the centre of tile (x, y), through the camera.
-	public static void tap_tile(Scene scene, int x, int y)
+	// The screen pixel at the centre of tile (x, y), through the camera.
+	public static Vector3 pixel_of(Scene scene, int x, int y)
 	{
 		Camera camera = scene.game.TheCamera;
 		float pixels_per_unit = Screen.height / (2f * camera.orthographicSize);
-		scene.tap(Screen.width / 2f + (x * 0.98f - camera.transform.position.x) * pixels_per_unit,
-			Screen.height / 2f + (y * 0.98f - camera.transform.position.y) * pixels_per_unit);
+		return new Vector3(Screen.width / 2f + (x * 0.98f - camera.transform.position.x) * pixels_per_unit,
+			Screen.height / 2f + (y * 0.98f - camera.transform.position.y) * pixels_per_unit, 0);
+	}
+
+	public static void tap_tile(Scene scene, int x, int y)
+	{
+		Vector3 pixel = pixel_of(scene, x, y);
+		scene.tap(pixel.x, pixel.y);
 	}
 
 	public static string text(GameObject thing) { return thing.GetComponent<Text>().text; }
