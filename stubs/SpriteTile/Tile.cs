@@ -11,7 +11,6 @@ namespace SpriteTile
 		public int x;
 		public int y;
 		public Int2(int x, int y) { this.x = x; this.y = y; }
-		public override string ToString() { return "(" + x + ", " + y + ")"; }
 	}
 
 	public enum LayerLock { None, Static }

@@ -29,7 +29,7 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return touches[index]; }
 	}
 
-	public enum RuntimePlatform { LinuxPlayer, OSXPlayer, IPhonePlayer, Android, WindowsPlayer }
+	public enum RuntimePlatform { LinuxPlayer, OSXPlayer, IPhonePlayer }
 
 	public static class Application
 	{
@@ -68,14 +68,12 @@ namespace UnityEngine
 		public void SetPixel(int x, int y, Color color) { pixels[y * width + x] = color; }
 	}
 
+	// Named after its texture; what it shows is the renderer's, which is not here.
 	public class Sprite : Object
 	{
-		public Texture2D texture { get; private set; }
-		public Rect rect { get; private set; }
-
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
 		{
-			return new Sprite { texture = texture, rect = rect, name = texture.name };
+			return new Sprite { name = texture.name };
 		}
 	}
 }
