@@ -76,6 +76,11 @@ public static class Program
 			IList list = (IList)value;
 			for (int i = 0; i < list.Count; i++) { show(name + "[" + i + "]", list[i]); }
 		}
+		else if (value is Camera)
+		{
+			Camera camera = (Camera)value;
+			Console.WriteLine(name + ": position=(" + camera.transform.position.x + ", " + camera.transform.position.y + ") size=" + camera.orthographicSize);
+		}
 		else if (value is Color) { Console.WriteLine(name + " = " + hex((Color)value)); }
 		else { Console.WriteLine(name + " = " + value); }
 	}

@@ -150,6 +150,7 @@ public class Scene
 			method = method.Substring(method.IndexOf('.') + 1);
 		}
 		MethodInfo info = find_method(target.GetType(), method);
+		if (info == null) { throw new ArgumentException("no method " + method); }
 		object[] arguments = new object[info.GetParameters().Length];
 		if (arguments.Length > 0) { arguments[0] = Convert.ChangeType(argument, info.GetParameters()[0].ParameterType); }
 		return info.Invoke(target, arguments);
