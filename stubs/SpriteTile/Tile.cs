@@ -42,7 +42,6 @@ namespace SpriteTile
 		static Camera camera;
 
 		public static List<TileLayer> layers { get; } = new List<TileLayer>();
-		public static Color ambient { get; private set; } = Color.white;
 
 		public static void SetCamera() { camera = Camera.main; }
 
@@ -71,7 +70,8 @@ namespace SpriteTile
 
 		public static void SetColor(Int2 position, Color color) { layers[0].colors[position.x, position.y] = color; }
 
-		public static void SetAmbient(Color color, int layer) { ambient = color; }
+		// The ambient light is the renderer's, which is not here.
+		public static void SetAmbient(Color color, int layer) { }
 
 		// Tile (x, y) is centred at (x, y) * tile size; false where the pixel lies outside the map.
 		public static bool ScreenToMapPosition(Vector2 screenPosition, out Int2 mapPosition)
