@@ -46,6 +46,7 @@ public static class Program
 			case "press": scene.press(words[1], words.Length > 2 ? words[2] : null); break;
 			case "tap": scene.tap(float.Parse(words[1]), float.Parse(words[2])); break;
 			case "drag": scene.drag(words[1], float.Parse(words[2]), float.Parse(words[3])); break;
+			case "slide": scene.slide(words[1], float.Parse(words[2])); break;
 			case "pinch": scene.pinch(float.Parse(words[1])); break;
 			case "screen": Screen.width = int.Parse(words[1]); Screen.height = int.Parse(words[2]); break;
 			case "show":

@@ -142,13 +142,7 @@ public class Scene
 	// A button or an engine message: a method of SceneManagement, or Type.METHOD of another behaviour.
 	public object press(string method, string argument = null)
 	{
-		object target = game;
-		if (method.Contains("."))
-		{
-			string type_name = method.Substring(0, method.IndexOf('.'));
-			target = behaviours.Find(b => b.GetType().Name == type_name);
-			method = method.Substring(method.IndexOf('.') + 1);
-		}
+		object target = owner(ref method);
 		MethodInfo info = find_method(target.GetType(), method);
 		if (info == null) { throw new ArgumentException("no method " + method); }
 		object[] arguments = new object[info.GetParameters().Length];
@@ -163,12 +157,24 @@ public class Scene
 		game.consider_process_centreclick();
 	}
 
-	// A drag's direction raised into a drag callback, as the event system does.
+	// A drag's direction raised into a drag callback where the pointer is, as the event system does.
 	public void drag(string method, float dx, float dy)
 	{
+		Input.mousePosition = new Vector3(Input.mousePosition.x + dx, Input.mousePosition.y + dy, 0);
 		Events.Vector2 drag_event = new Events.Vector2();
 		drag_event.AddListener((UnityEngine.Events.UnityAction<Vector2>)Delegate.CreateDelegate(typeof(UnityEngine.Events.UnityAction<Vector2>), game, method));
 		drag_event.Invoke(new Vector2(dx, dy));
+	}
+
+	// A slider moved to value, then the handler that the inspector wires to it.
+	public void slide(string slider, float value)
+	{
+		Dictionary<string, string> handlers = new Dictionary<string, string> {
+			{ "Selected_ColourDepthSlider", "colors_slider_change_L" }, { "Selected_ColourDepthSlider_P", "colors_slider_change_P" },
+			{ "ZoomSlider_L", "zoom_slider_change_L" }, { "ZoomSlider_P", "zoom_slider_change_P" } };
+		if (!handlers.ContainsKey(slider)) { throw new ArgumentException("no slider " + slider); }
+		((GameObject)field(slider)).GetComponent<Slider>().value = value;
+		press(handlers[slider]);
 	}
 
 	// Two touches moving distance pixels apart during one frame.
@@ -180,6 +186,17 @@ public class Scene
 			new Touch { position = centre + new Vector2(100 + distance / 2, 0), deltaPosition = new Vector2(distance / 2, 0) } };
 		frames(1);
 		Input.touches = new Touch[0];
+	}
+
+	// The behaviour that Type.NAME names, with name left as NAME; the game where there is no Type.
+	MonoBehaviour owner(ref string name)
+	{
+		if (!name.Contains(".")) { return game; }
+		string type_name = name.Substring(0, name.IndexOf('.'));
+		name = name.Substring(name.IndexOf('.') + 1);
+		MonoBehaviour target = behaviours.Find(b => b.GetType().Name == type_name);
+		if (target == null) { throw new ArgumentException("no behaviour " + type_name); }
+		return target;
 	}
 
 	static void call(object target, string method)
@@ -198,13 +215,14 @@ public class Scene
 		return null;
 	}
 
-	// A field of the game, public or not.
+	// A field of the game, public or not, or Type.FIELD of another behaviour.
 	public object field(string name)
 	{
-		for (Type type = typeof(SceneManagement); type != null; type = type.BaseType)
+		object target = owner(ref name);
+		for (Type type = target.GetType(); type != null; type = type.BaseType)
 		{
 			FieldInfo info = type.GetField(name, BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.DeclaredOnly);
-			if (info != null) { return info.GetValue(game); }
+			if (info != null) { return info.GetValue(target); }
 		}
 		throw new ArgumentException("no field " + name);
 	}

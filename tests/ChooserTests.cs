@@ -158,12 +158,10 @@ public class ChooserTests
 		Assert.True(game.Selected_ColourDepthSlider.activeSelf);
 		Assert.False(game.Selected_NoneTextBox.activeSelf);
 		Assert.Equal("\nCHOSEN MAX COLOURS:\n\n16\n", Play.text(game.Selected_ColourDepthText));
-		game.Selected_ColourDepthSlider_P.GetComponent<UnityEngine.UI.Slider>().value = 2;
-		game.colors_slider_change_P();
+		scene.slide("Selected_ColourDepthSlider_P", 2);
 		Assert.Equal(2f, Play.slider(game.Selected_ColourDepthSlider));
 		Assert.Equal("\nCHOSEN MAX COLOURS:\n\n4\n", Play.text(game.Selected_ColourDepthText));
-		game.Selected_ColourDepthSlider.GetComponent<UnityEngine.UI.Slider>().value = 5;
-		game.colors_slider_change_L();
+		scene.slide("Selected_ColourDepthSlider", 5);
 		Assert.Equal(5f, Play.slider(game.Selected_ColourDepthSlider_P));
 		Assert.Equal("\nCHOSEN MAX COLOURS:\n\n32\n", Play.text(game.Selected_ColourDepthText_P));
 

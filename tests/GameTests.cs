@@ -45,8 +45,7 @@ public class GameTests
 		scene.game.use_switcher = use_switcher;
 		scene.game.menu_START_clicked();
 		scene.game.pic_chooser_clicked(0);
-		scene.game.Selected_ColourDepthSlider.GetComponent<UnityEngine.UI.Slider>().value = depth;
-		scene.game.colors_slider_change_L();
+		scene.slide("Selected_ColourDepthSlider", depth);
 		scene.game.start_game(true);
 		return scene;
 	}
@@ -197,9 +196,9 @@ public class GameTests
 		Assert.True(game.DrawContinuousTick_P.activeSelf);
 		Play.tap_tile(scene, 6, 6);
 		Assert.Equal("1/55", tile(6, 6));
-		Input.mousePosition = Play.pixel_of(scene, 7, 7);
-		scene.drag("done_drag", 5, 5);
-		Assert.Equal("1/55", tile(7, 7));
+		Vector3 from = Play.pixel_of(scene, 6, 6), to = Play.pixel_of(scene, 7, 6);
+		scene.drag("done_drag", to.x - from.x, to.y - from.y);
+		Assert.Equal("1/55", tile(7, 6));
 		Assert.Equal(9.9f, camera.transform.position.x, 3);
 
 		scene.pinch(100);
@@ -209,8 +208,7 @@ public class GameTests
 		Assert.Equal(2f, camera.orthographicSize);
 		scene.pinch(-150);
 		Assert.Equal(2f + 150 * 0.05f / 2, Play.slider(game.ZoomSlider_L), 3);
-		game.ZoomSlider_L.GetComponent<UnityEngine.UI.Slider>().value = 4;
-		game.zoom_slider_change_L();
+		scene.slide("ZoomSlider_L", 4);
 		Assert.Equal(4f, camera.orthographicSize);
 		Assert.Equal(4f, Play.slider(game.ZoomSlider_P));
 		game.ZoomSlider_P.GetComponent<UnityEngine.UI.Slider>().value = 7;
