@@ -18,7 +18,6 @@ static class Play
 	public static Scene start(params Texture2D[] own)
 	{
 		Application.persistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString());
-		PreviewLabs.PlayerPrefs.forget();
 		UnityPurchasing.forget_receipts();
 		UnityPurchasing.approve_purchases = false;
 		foreach (string name in new[] { "iStoreController", "iExtensionProvider" })
