@@ -117,9 +117,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 					starrect.transform.localScale = new Vector3(starrect.transform.localScale.x*1.03f, starrect.transform.localScale.x*1.03f, starrect.transform.localScale.x*1.03f);
 				}
 				starrect = StarCentre_L.GetComponent<RectTransform>();
-				// This writes the quaternion components directly instead of rotating by an angle,
-				// unlike the portrait star above.
-				starrect.transform.rotation = new Quaternion(0.0f,0.0f,starrect.transform.rotation.z+4,0.0f);
+				starrect.transform.Rotate(new Vector3(0.0f,0.0f,4.0f));
 				for(int i=0; i<Stars_L.Count; i++){
 					starrect = Stars_L[i].GetComponent<RectTransform>();
 					starrect.anchorMax = new Vector2(starrect.anchorMax.x+0.245f*thedirections[i].x, starrect.anchorMax.y+0.245f*thedirections[i].y);

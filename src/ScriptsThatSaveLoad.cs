@@ -93,7 +93,7 @@ public class ScriptsThatSaveLoad : FunctionalDataManager
                 }
             }
 
-            if (total > 0)
+            if ((total-whitecount) > 0)
             {
                 result = 100 * done / (total-whitecount); // this is the integer math that tends to round down
             }

@@ -174,16 +174,18 @@ public class ChooserTests
 	[Fact]
 	public void saved_progress_is_read_back_as_percentage_and_colour_depth()
 	{
-		Scene scene = Play.start(plain(2, 2), plain(2, 2), plain(2, 2), plain(2, 2));
+		Scene scene = Play.start(plain(2, 2), plain(2, 2), plain(2, 2), plain(2, 2), plain(2, 2));
 		SceneManagement game = scene.game;
 		PreviewLabs.PlayerPrefs.SetString("image at 0*0", "TT|FF@1@200@0@3");
 		PreviewLabs.PlayerPrefs.SetString("image at 1*0", "TT|FF@2@4@0@9");
 		PreviewLabs.PlayerPrefs.SetString("image at 2*0", "TT|FF@199@200@0@4");
 		PreviewLabs.PlayerPrefs.SetString("image at 3*0", "TTT|FFF|FFF@3@9@0@2");
+		PreviewLabs.PlayerPrefs.SetString("image at 4*0", "FF|FF@0@4@4@1");
 		game.menu_START_clicked();
 		Assert.Equal("1% DONE", Play.text(game.Pic_chooser_compltext[0]));
 		Assert.Equal("50% DONE", Play.text(game.Pic_chooser_compltext[1]));
 		Assert.Equal("99% DONE", Play.text(game.Pic_chooser_compltext_P[2]));
+		Assert.Equal("", Play.text(game.Pic_chooser_compltext[4]));
 		game.pic_chooser_clicked(0);
 		Assert.True(game.ContinueBtn.activeSelf);
 		Assert.False(game.Selected_ColourDepthSlider_P.activeSelf);
