@@ -26,7 +26,7 @@ public class FlareUp : MonoBehaviour {
 
         if (flareupcounter > 0)
         {
-            TheText.GetComponent<Text>().color = Color.Lerp(Color.white, Color.black, ((float)flareupcounter) / 100.0f);
+            TheText.GetComponent<Text>().color = Color.Lerp(Color.white, Color.black, flareupcounter / 100.0f);
             flareupcounter--;
             
         }

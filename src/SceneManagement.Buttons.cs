@@ -124,7 +124,6 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 	}
 	private void display_imagestatus_filterbuttons()
 	{
-		bool all_is_true = true;
 		JustDonePics_Btn.GetComponent<Image>().color = Color.white;
 		JustPartialPics_Btn.GetComponent<Image>().color = Color.white;
 		JustNewPics_Btn.GetComponent<Image>().color = Color.white;
@@ -133,17 +132,16 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 		JustPartialPics_Btn_P.GetComponent<Image>().color = Color.white;
 		JustNewPics_Btn_P.GetComponent<Image>().color = Color.white;
 		JustAllPics_Btn_P.GetComponent<Image>().color = Color.white;
-		// Comparing against all_is_true is the same as testing the bool. Each button is
-		// highlighted only for the exact hide combination that its filter sets.
-		if( (! hide_completed) && (hide_partial == all_is_true) && (hide_new == all_is_true) ) {
+		// Each button is highlighted only for the exact hide combination that its filter sets.
+		if( (! hide_completed) && hide_partial && hide_new ) {
 			JustDonePics_Btn.GetComponent<Image>().color = selectorhighlightcolor;
 			JustDonePics_Btn_P.GetComponent<Image>().color = selectorhighlightcolor;
 		}
-		if( (hide_completed == all_is_true) && (! hide_partial) && (hide_new == all_is_true) ) {
+		if( hide_completed && (! hide_partial) && hide_new ) {
 			JustPartialPics_Btn.GetComponent<Image>().color = selectorhighlightcolor;
 			JustPartialPics_Btn_P.GetComponent<Image>().color = selectorhighlightcolor;
 		}
-		if( (hide_completed == all_is_true) && (hide_partial == all_is_true) && (! hide_new) ) {
+		if( hide_completed && hide_partial && (! hide_new) ) {
 			JustNewPics_Btn.GetComponent<Image>().color = selectorhighlightcolor;
 			JustNewPics_Btn_P.GetComponent<Image>().color = selectorhighlightcolor;
 		}
@@ -291,7 +289,6 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 	// the color palette ! =====================================================================
 	public void palette_P0_done_drag(Vector2 thedirection)
 	{
-		bool is_true = true;
 		if(!any_palette_to_move && wait_till_next_drag < 1)
 		{
 			// In portrait the palette pages horizontally. In landscape it pages vertically, with a
@@ -299,8 +296,8 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 			if(! is_currently_landscape() && thedirection.x > 0f) // we will move to the PREVIOUS colourset, 
 			{	prev_colorset(); } else if(! is_currently_landscape() && thedirection.x < 0f)
 			{	next_colorset(); }
-			else if(is_currently_landscape()== is_true && thedirection.y < 0f)
-			{	prev_colorset(); } else if(is_currently_landscape()== is_true && thedirection.y > 0f)
+			else if(is_currently_landscape() && thedirection.y < 0f)
+			{	prev_colorset(); } else if(is_currently_landscape() && thedirection.y > 0f)
 			{	next_colorset(); }
 		}	// no palette is moving right now, everything clear
 	}
@@ -319,7 +316,6 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 	}
 	public void done_drag(Vector2 thedirection)
 	{
-		bool is_true = true;
 		// or are we ignoring drags due to pinch? 
 		if(! ignore_any_click_due_to_pinch)
 		{
@@ -327,7 +323,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 			// paint click.
 			ignore_next_click_due_to_drag = true; // because we have already decided our matter with that (we clicked drag right now)
 			// In preview mode a drag always pans, whatever the drag setting.
-			if(drag_means_dragimage == is_true || paintmode.Equals("preview"))
+			if(drag_means_dragimage || paintmode.Equals("preview"))
 			{
 				// Pan distance scales with orthographicSize / 10, so a zoomed-out view moves
 				// further for the same drag.

@@ -353,22 +353,21 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 	/// </summary>
 	void set_orientation(bool new_check)
 	{
-		bool landscape1 = true;
 		if (new_check) {
 			is_landscape = is_currently_landscape ();
 		}
-		UI_Landscape.SetActive (is_landscape == landscape1 & canvasmode.Equals("game"));
+		UI_Landscape.SetActive (is_landscape & canvasmode.Equals("game"));
 		UI_Portrait.SetActive (!is_landscape & canvasmode.Equals("game"));
-		PicChooseCanvas_Landscape.SetActive (is_landscape == landscape1 & canvasmode.Equals("choice"));
+		PicChooseCanvas_Landscape.SetActive (is_landscape & canvasmode.Equals("choice"));
 		PicChooseCanvas_Portrait.SetActive (!is_landscape & canvasmode.Equals("choice"));
-		MainMenu_Landscape.SetActive (is_landscape == landscape1 & canvasmode.Equals("menu"));
+		MainMenu_Landscape.SetActive (is_landscape & canvasmode.Equals("menu"));
 		MainMenu_Portrait.SetActive (!is_landscape & canvasmode.Equals("menu"));
 		// Credits and help share one canvas. The credits panel has no orientation variant, while
 		// help has separate landscape and portrait panels.
 		CreditsAndHelpCanvas.SetActive (canvasmode.Equals("credits") | canvasmode.Equals("help"));
 		HelpPanel_P.SetActive (!is_landscape & canvasmode.Equals("help"));
 		CreditsPanel.SetActive (canvasmode.Equals("credits"));
-		HelpPanel_L.SetActive (is_landscape == landscape1 & canvasmode.Equals("help"));
+		HelpPanel_L.SetActive (is_landscape & canvasmode.Equals("help"));
 		// The tiny camera size change forces a redraw so the new canvas layout appears after a
 		// screen change. Note that it accumulates by 0.01 on every call.
 		TheCamera.orthographicSize = TheCamera.orthographicSize + 0.01f; //do this not to see the results, but make sure to see the results after a screenchange

@@ -163,7 +163,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad
         List<string> texts_All = create_stringlist( new string[] { "ALL",             "ALLE",         "todas",                "tout",               "tutti",          "все",                   "todos" });
         List<string> texts_WaitReq = create_stringlist( new string[] { "WAITING FOR STORE RESPONSE ...","WARTEN AUF ANTWORT VOM LADEN ...","EN ESPERA DE LA RESPUESTA DE LA TIENDA ...","EN ATTENTE DE RÉPONSE DE MAGASIN ...","ASPETTANDO RISPOSTA AL NEGOZIO ...","ОЖИДАНИЕ ОТНОШЕНИЙ МАГАЗИНА ...","ESPERA POR RESPOSTA DE LOJA ..."});
 
-        num_of_colors_text.GetComponent<Text>().text = texts_NumOfColors[used_language].ToUpper().ToUpper();
+        num_of_colors_text.GetComponent<Text>().text = texts_NumOfColors[used_language].ToUpper();
         continueBtn.GetComponent<Text>().text = texts_Continue[used_language].ToUpper();
         startBtn.GetComponent<Text>().text = texts_StartChooser[used_language].ToUpper();
         categoryheader.GetComponent<Text>().text = texts_CategoryFilter[used_language].ToUpper();

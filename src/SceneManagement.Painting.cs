@@ -181,19 +181,19 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
             // The palette page is palette_first_showing/10 in whole pages, and each page shifts
             // the portrait strip left by 0.75 of the parent width while keeping it 4.8 wide. For
             // page 1 the anchors become min -0.5 and max 4.3.
-            thepanel.anchorMax = new Vector2(((5050 - (((int)(palette_first_showing/10)) * 750))/1000f), thepanel.anchorMax.y);
-            thepanel.anchorMin = new Vector2(((250 - (((int)(palette_first_showing/10)) * 750))/1000f), thepanel.anchorMin.y);
+            thepanel.anchorMax = new Vector2((5050 - palette_first_showing/10 * 750)/1000f, thepanel.anchorMax.y);
+            thepanel.anchorMin = new Vector2((250 - palette_first_showing/10 * 750)/1000f, thepanel.anchorMin.y);
             RectTransform thepanelL = PalettePanel_L.GetComponent<RectTransform>();
             // Each landscape page shifts the strip up by 0.687 of the parent height. For page 2
             // the anchors become min -2.338 and max 2.061.
             thepanelL.anchorMax = new Vector2(thepanelL.anchorMax.x, ((687 + (((float)(687 * (palette_first_showing/10))))/1000f)));
-            thepanelL.anchorMin = new Vector2(thepanelL.anchorMin.x, (((-3712 + ((((int)(palette_first_showing/10))) * 687)))/1000f));
+            thepanelL.anchorMin = new Vector2(thepanelL.anchorMin.x, (-3712 + palette_first_showing/10 * 687)/1000f);
         } else {
             // The goal positions are kept in thousandths as integers, matching the 5050, 250, 687
             // and -3712 constants used for the immediate placement above. Resetting move_progress
             // starts the animation toward them.
-            PalettePanels_P_goalposX = new Int2((250 - (((int)(palette_first_showing/10)) * 750)), (5050 - (((int)(palette_first_showing/10)) * 750)));
-            PalettePanels_L_goalposY = new Int2((-3712 + ((((int)(palette_first_showing/10))) * 687)), (687 + (687 * (palette_first_showing/10))));
+            PalettePanels_P_goalposX = new Int2(250 - palette_first_showing/10 * 750, 5050 - palette_first_showing/10 * 750);
+            PalettePanels_L_goalposY = new Int2(-3712 + palette_first_showing/10 * 687, 687 + 687 * (palette_first_showing/10));
         
             move_progress = 0;
             any_palette_to_move = true;
@@ -206,7 +206,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
         if (palette_first_showing < 0) {
             // Going back from the first page wraps to the start of the last page. With 25 colours
             // that is (24/10)*10 = 20.
-            palette_first_showing = (int) (((int)((palette.Count -1)/10))*10);
+            palette_first_showing = (palette.Count -1)/10*10;
         }
         move_colorpalette(false);
     }
@@ -320,8 +320,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
     }
     
     public void process_centreclick() {
-        Vector3 mousepos = Input.mousePosition;
-        Tile.ScreenToMapPosition(new Vector2(mousepos.x, Input.mousePosition.y), out clicked_tile_coords);
+        Tile.ScreenToMapPosition(new Vector2(Input.mousePosition.x, Input.mousePosition.y), out clicked_tile_coords);
         if (paintmode.Equals("painting") && clicked_tile_coords.x > -1 && clicked_tile_coords.x < max_x && clicked_tile_coords.y > -1 && clicked_tile_coords.y < max_y) {
             // Tiles whose solution is -1 have no palette colour and ignore taps.
             if (solution_colorID_as_paletteindexes[clicked_tile_coords.x][clicked_tile_coords.y] > -1) {
@@ -405,7 +404,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
             bool found = false;
             while (found == false) {
                 if ((smallest - biggest) > 1) {
-                    checkindex = ((int)((biggest + smallest)/2));
+                    checkindex = (biggest + smallest)/2;
                     // The list is expected in descending order, and a smaller middle value moves
                     // the upper bound down. For [9,7,4,2] and a count of 5 the result is 2, which
                     // keeps the order when inserting there. An equal value returns its own index.

@@ -17,14 +17,10 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
 	/// </summary>
 	void raster_image_and_set_colors(int step) {
 
-		bool can_instantly_reduce = true;
-
 		int max_count = force_colormax;
 
 		//include a minimum of one half the chance to maybe include very different colors:
 		int min_half_count = Mathf.Min (6, Mathf.Max (new int[]{ force_colormax / 5 }));
-
-		bool can_switch = use_switcher;
 
 		if (thesourcepic != null) {
 
@@ -327,7 +323,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
 					// toggle_when_off alternates from pass to pass. Once the palette reaches
 					// min_half_count and use_switcher is true, every other pass discards the
 					// lowest-scored candidate instead of adding a color.
-					if (palette.Count >= min_half_count && can_switch == can_instantly_reduce && toggle_when_off == true) {
+					if (palette.Count >= min_half_count && use_switcher && toggle_when_off) {
 						
 						//take a swing at replacing the min with the max color
 

@@ -14,8 +14,6 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 
 
 
-		bool really = true;
-
 		if(soon_save_and_return_from_game){
 			soon_save_wait_counter--;
 			if(soon_save_wait_counter<0){
@@ -38,10 +36,10 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 			}
 		}
 
-		if(waiting_to_hide_storecheck_overlay==really | waiting_to_hide_restore_overlay==really){
+		if(waiting_to_hide_storecheck_overlay | waiting_to_hide_restore_overlay){
 			if(theIAPscript.can_I_stop_waiting()){
 				hide_waitpanels_and_redraw_IAP();
-			}else if(waiting_to_hide_restore_overlay==really & (Time.time>timer_to_unhide_restore_overlay)){
+			}else if(waiting_to_hide_restore_overlay & (Time.time>timer_to_unhide_restore_overlay)){
 				hide_waitpanels_and_redraw_IAP();
 			}
 			// While an IAP overlay is waiting, the rest of Update is skipped, so touch, zoom,
@@ -52,7 +50,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 		}
 
 
-		if(BtnStars_showing == really){
+		if(BtnStars_showing){
 			// The button stars walk around a rectangle: up to y 100, right to x 100, down to y 0,
 			// left to x 0, then up again. This only works if progress hits 0 or 100 exactly, which
 			// holds while x moves by 2 and y by 5 from multiples of those steps.
@@ -86,7 +84,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 
 		}
 
-		if(pc_star_active == really){
+		if(pc_star_active){
 			if(pc_star_step>0){
 				pc_starrect = PaintColor_StarCentre_P.GetComponent<RectTransform>();
 				pc_starrect.transform.Rotate(new Vector3(0.0f,0.0f,12.5f));
@@ -105,7 +103,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 		}
 
 
-		if(stars_active == really){
+		if(stars_active){
 			if(stars_step>0){
 				starrect = StarCentre_P.GetComponent<RectTransform>();
 				starrect.transform.Rotate(new Vector3(0.0f,0.0f,4.5f));
@@ -148,8 +146,8 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 				// every frame. The total travel is about picchooser_x_step in portrait and 0.75 of
 				// it in landscape. For example, with drag_palette_speed 10, each frame adds
 				// 1000*step/10 thousandths.
-				moveit_P = (int)(1000 * picchooser_x_step/(100/drag_palette_speed));
-				moveit_L = (int)(750 * picchooser_x_step/(100/drag_palette_speed));
+				moveit_P = 1000 * picchooser_x_step/(100/drag_palette_speed);
+				moveit_L = 750 * picchooser_x_step/(100/drag_palette_speed);
 			}
 			// move_progress is shared by the picture chooser slide and the palette slide. If both
 			// ran at once, they would advance it together.
@@ -168,7 +166,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 				panelsize_L.anchorMax = new Vector2(panelsize_L.anchorMax.x+moveit_L/1000.0f, panelsize_L.anchorMax.y);
 				panelsize_L.anchorMin = new Vector2(panelsize_L.anchorMin.x+moveit_L/1000.0f, panelsize_L.anchorMin.y);
 			}else{
-				move_picchooserpanel(really);
+				move_picchooserpanel(true);
 			}
 
 		}
@@ -184,7 +182,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 				// which is given in thousandths of the anchor. For example, with goal 800,
 				// anchorMin 0.3 and speed 10, each frame moves (800-300)/10 = 50, so 0.05 in
 				// anchor units. Integer truncation can leave the panel short of the goal, so the
-				// final frame calls move_colorpalette(really).
+				// final frame calls move_colorpalette(true).
 				moveit_P = (int)((PalettePanels_P_goalposX.x-1000.0f*panelsize_P.anchorMin.x) / (100/drag_palette_speed));
 				moveit_L = (int)((PalettePanels_L_goalposY.x-1000.0f*panelsize_L.anchorMin.y) / (100/drag_palette_speed));
 			}
@@ -201,7 +199,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 				panelsize_L.anchorMax = new Vector2(panelsize_L.anchorMax.x, panelsize_L.anchorMax.y+moveit_L/1000.0f);
 				panelsize_L.anchorMin = new Vector2(panelsize_L.anchorMin.x, panelsize_L.anchorMin.y+moveit_L/1000.0f);
 			}else{
-				move_colorpalette(really);
+				move_colorpalette(true);
 			}
 		}
 
@@ -213,7 +211,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 		if(Input.touchCount == 2){
 			// While two fingers are down, clicks are ignored. The flag is cleared only when all
 			// fingers lift, not when one finger remains.
-			ignore_any_click_due_to_pinch = really;
+			ignore_any_click_due_to_pinch = true;
 
 			// Store both touches.
 			Touch touchZero = Input.GetTouch(0);
@@ -298,7 +296,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 			ExitAppBtn_P.SetActive(true);
 			ExitAppBtn_L.SetActive(true);
 
-			drag_means_dragimage = really;
+			drag_means_dragimage = true;
 			show_drag_selection();
 
 			init_prefs();
@@ -342,12 +340,12 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 			any_picchoosepanel_to_move = false;
 			un_select_image();
 
-			initiated = really;
+			initiated = true;
 
 			canvasmode = "menu";
 			Application.targetFrameRate = 35; // seems to be better than default 30, but unsure on inconsistent reactions
 
-			set_orientation(really);
+			set_orientation(true);
 
 
 
@@ -406,7 +404,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 
 			// detect orientation
 			if(is_landscape != is_currently_landscape()){
-				set_orientation(really);
+				set_orientation(true);
 			}
 
 
@@ -425,7 +423,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad  {
 
 					ProcessingText_L.GetComponent<Text>().text = sequence_textitem+"...\n\n90%";
 					ProcessingText_P.GetComponent<Text>().text = sequence_textitem+"...\n\n90%";
-					set_orientation(really);
+					set_orientation(true);
 
 					ProcessingOverlayPanel_L.SetActive(false);
 					ProcessingOverlayPanel_P.SetActive(false);
