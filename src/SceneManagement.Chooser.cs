@@ -253,9 +253,9 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 		filtered_images = new List<Int2> ();
 		int numsizes = all_DB_images.Count;
 		int maxnum = 0;
-		bool winner_A = false;
-		bool winner_B = false;
-		bool winner_C = false;
+		bool passes_completed_filter = false;
+		bool passes_partial_filter = false;
+		bool passes_new_filter = false;
 		for (int i = 0; i < numsizes; i++) {
 			maxnum = Mathf.Max (maxnum, all_DB_images [i].Count);
 		}
@@ -265,10 +265,10 @@ public partial class SceneManagement : ScriptsThatSaveLoad
 					// Each hide flag excludes one progress class. hide_completed drops 100%,
 					// hide_partial drops anything strictly between 0 and 100, and hide_new drops
 					// 0%. An image is kept only if no active flag excludes it.
-					winner_A = (check_for_percentage_complete (new Int2(i, j)) < 100) | !hide_completed;
-					winner_B = (check_for_percentage_complete (new Int2(i, j)) == 100 | check_for_percentage_complete (new Int2(i, j)) == 0) | !hide_partial;
-					winner_C = (check_for_percentage_complete (new Int2(i, j)) > 0) | !hide_new;
-					if (winner_A & winner_B & winner_C & passes_tag_filters (i, j)) {
+					passes_completed_filter = (check_for_percentage_complete (new Int2(i, j)) < 100) | !hide_completed;
+					passes_partial_filter = (check_for_percentage_complete (new Int2(i, j)) == 100 | check_for_percentage_complete (new Int2(i, j)) == 0) | !hide_partial;
+					passes_new_filter = (check_for_percentage_complete (new Int2(i, j)) > 0) | !hide_new;
+					if (passes_completed_filter & passes_partial_filter & passes_new_filter & passes_tag_filters (i, j)) {
 						filtered_images.Add (new Int2 (i, j));
 					}
 				}

@@ -12,24 +12,24 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
         if ((palette_first_showing + 1) < 10) {
             // Single-digit numbers are padded with spaces. For example, the first page of 25
             // colours reads " 1 -10 of 25".
-            first = " " + (palette_first_showing + 1) + " ";
+            first_shown = " " + (palette_first_showing + 1) + " ";
         } else {
-            first = "" + (palette_first_showing + 1);
+            first_shown = "" + (palette_first_showing + 1);
         }
 
         // The end of the range stops at the palette size. On the last page of 25 colours it shows
         // 25, not 30.
         if (Mathf.Min(palette.Count, (palette_first_showing + 10)) < 10) {
-            second = " " + Mathf.Min(palette.Count, (palette_first_showing + 10)) + " ";
+            last_shown = " " + Mathf.Min(palette.Count, (palette_first_showing + 10)) + " ";
         } else {
-            second = "" + Mathf.Min(palette.Count, (palette_first_showing + 10));
+            last_shown = "" + Mathf.Min(palette.Count, (palette_first_showing + 10));
         }
 
         string col_str = what_to_call_colors_text();
 
         string of_str = what_to_call_of_text();
-        palette_counterText_L.GetComponent<UnityEngine.UI.Text>().text = col_str + "\n" + first + "-" + second + " " + of_str + " " + palette.Count;
-        palette_counterText_P.GetComponent<UnityEngine.UI.Text>().text = col_str + " " + first + "-" + second + " " + of_str + " " + palette.Count;
+        palette_counterText_L.GetComponent<UnityEngine.UI.Text>().text = col_str + "\n" + first_shown + "-" + last_shown + " " + of_str + " " + palette.Count;
+        palette_counterText_P.GetComponent<UnityEngine.UI.Text>().text = col_str + " " + first_shown + "-" + last_shown + " " + of_str + " " + palette.Count;
     }
 
     private void old_show_colorpalette() {
@@ -159,13 +159,13 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
             display_images();
             // The immediate placement gives the portrait panel the full width and the landscape
             // panel the left 0.75.
-            RectTransform theoldpanel = real_Pic_chooser_Panel_P.GetComponent<RectTransform>();
-            theoldpanel.anchorMax = new Vector2(1.0f, theoldpanel.anchorMax.y);
-            theoldpanel.anchorMin = new Vector2(0.0f, theoldpanel.anchorMin.y);
+            RectTransform panel_P = real_Pic_chooser_Panel_P.GetComponent<RectTransform>();
+            panel_P.anchorMax = new Vector2(1.0f, panel_P.anchorMax.y);
+            panel_P.anchorMin = new Vector2(0.0f, panel_P.anchorMin.y);
         
-            RectTransform thenewpanel = real_Pic_chooser_Panel_L.GetComponent<RectTransform>();
-            thenewpanel.anchorMax = new Vector2(0.75f, thenewpanel.anchorMax.y);
-            thenewpanel.anchorMin = new Vector2(0.0f, thenewpanel.anchorMin.y);
+            RectTransform panel_L = real_Pic_chooser_Panel_L.GetComponent<RectTransform>();
+            panel_L.anchorMax = new Vector2(0.75f, panel_L.anchorMax.y);
+            panel_L.anchorMin = new Vector2(0.0f, panel_L.anchorMin.y);
             
         } else {
             move_progress = 0;

@@ -405,7 +405,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
 
 				therightones = new List<List<bool>> ();
 				
-				string stringy;
+				string color_reference;
 				
 				int texwid = thepic.width;
 				
@@ -475,23 +475,23 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
 							
 							col_b = Mathf.Max (0, Mathf.Min (255, (int)(256 * thecolor.b))) / 8 * 8;
 							
-							stringy = collate_rgb_as_string(col_r,col_g,col_b);
+							color_reference = collate_rgb_as_string(col_r,col_g,col_b);
 							
-							if (this.lookup_color_to_use.ContainsKey (stringy)) {
+							if (this.lookup_color_to_use.ContainsKey (color_reference)) {
 								
-								if (palette.Count > this.lookup_color_to_use [stringy]) {
+								if (palette.Count > this.lookup_color_to_use [color_reference]) {
 									
-									thepic.SetPixel (x, y, palette [this.lookup_color_to_use [stringy]]);
+									thepic.SetPixel (x, y, palette [this.lookup_color_to_use [color_reference]]);
 									
-									solution_colorID_as_paletteindexes [x].Add (this.lookup_color_to_use [stringy]);
+									solution_colorID_as_paletteindexes [x].Add (this.lookup_color_to_use [color_reference]);
 									
 									// maxcount_by_color counts how many tiles need each palette
 									// color. It has one entry per palette color, added in step 6.
-									maxcount_by_color [this.lookup_color_to_use [stringy]] = maxcount_by_color [this.lookup_color_to_use [stringy]] + 1;
+									maxcount_by_color [this.lookup_color_to_use [color_reference]] = maxcount_by_color [this.lookup_color_to_use [color_reference]] + 1;
 									
 								} else {
 									
-									Debug.Log ("did NOT have a palette Count to suit index reference of " + (this.lookup_color_to_use [stringy]) + " for: " + stringy);
+									Debug.Log ("did NOT have a palette Count to suit index reference of " + (this.lookup_color_to_use [color_reference]) + " for: " + color_reference);
 									
 									
 									thepic.SetPixel (x, y, Color.white);
@@ -504,7 +504,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
 								
 							} else {
 								
-								Debug.Log ("did NOT have a palette reference for: " + stringy);
+								Debug.Log ("did NOT have a palette reference for: " + color_reference);
 								
 								thepic.SetPixel (x, y, Color.white);
 								

@@ -705,8 +705,8 @@ public partial class SceneManagement: ScriptsThatSaveLoad {
 	int show_pal_index;
 
 
-	string first;
-	string second;
+	string first_shown;
+	string last_shown;
 
 
 	RectTransform pc_starrect;
