@@ -6,11 +6,11 @@ using SpriteTile;
 public class ScriptsThatSaveLoad : FunctionalDataManager
 {
     [HideInInspector]  // note the 'hideininspector' thing is only available if monobehavior..
-    public System.Text.StringBuilder XMLData;
+    public System.Text.StringBuilder saved_progress;
     private List<List<bool>> listresult;
 
-    private string[] static_1st_stringparts = new string[1];
-    private string[] static_pre_stringparts = new string[1];
+    private string[] column_parts = new string[1];
+    private string[] saved_parts = new string[1];
 
     public void init_prefs()
     {
@@ -80,16 +80,16 @@ public class ScriptsThatSaveLoad : FunctionalDataManager
         if (PreviewLabs.PlayerPrefs.HasKey(refkey_for(specs)))
         {
             string savedres = PreviewLabs.PlayerPrefs.GetString(refkey_for(specs));
-            static_pre_stringparts = savedres.Split('@');
+            saved_parts = savedres.Split('@');
 
-            if (static_pre_stringparts.Length == 5)
+            if (saved_parts.Length == 5)
             {
-                if (   (!(int.TryParse(static_pre_stringparts[1], out done)))
-                     & (!(int.TryParse(static_pre_stringparts[2], out total)))
-                     & (!(int.TryParse(static_pre_stringparts[3], out whitecount)))
+                if (   (!(int.TryParse(saved_parts[1], out done)))
+                     & (!(int.TryParse(saved_parts[2], out total)))
+                     & (!(int.TryParse(saved_parts[3], out whitecount)))
                      )
                 {
-                    Debug.LogError("can't parse string to int: " + static_pre_stringparts[1] + " or "+ static_pre_stringparts[2] + " or " + static_pre_stringparts[3]);
+                    Debug.LogError("can't parse string to int: " + saved_parts[1] + " or "+ saved_parts[2] + " or " + saved_parts[3]);
                 }
             }
 
@@ -119,19 +119,19 @@ public class ScriptsThatSaveLoad : FunctionalDataManager
         if (PreviewLabs.PlayerPrefs.HasKey(refkey_for(specs)))
         {
             string savedres = PreviewLabs.PlayerPrefs.GetString(refkey_for(specs));
-            static_pre_stringparts = savedres.Split('@');
+            saved_parts = savedres.Split('@');
 
-            if (static_pre_stringparts.Length == 5)
+            if (saved_parts.Length == 5)
             {
 
-                if (!(int.TryParse(static_pre_stringparts[4], out done)))
+                if (!(int.TryParse(saved_parts[4], out done)))
                 {
-                    Debug.LogError("can't parse string to int: " + static_pre_stringparts[4]);
+                    Debug.LogError("can't parse string to int: " + saved_parts[4]);
                 }
             }
             else
             {
-                Debug.LogWarning("no color saved. saved string wasn't 5 elements, it was : " + static_pre_stringparts.Length);
+                Debug.LogWarning("no color saved. saved string wasn't 5 elements, it was : " + saved_parts.Length);
                 return 6;
             }
             return done;
@@ -148,7 +148,7 @@ public class ScriptsThatSaveLoad : FunctionalDataManager
     }
     void save_a_2dim_bool_and_int(string refkey, List<List<bool>> thelist, int whitecount, int colourdepth)
     {
-        XMLData = new System.Text.StringBuilder();
+        saved_progress = new System.Text.StringBuilder();
 
         int wm = thelist.Count;
         int hm;
@@ -162,39 +162,39 @@ public class ScriptsThatSaveLoad : FunctionalDataManager
             {
                 if (thelist[ix][iy])
                 {
-                    XMLData.Append('T');
+                    saved_progress.Append('T');
                     done = done + 1;
                     total = total + 1;
                 }
                 else
                 {
-                    XMLData.Append('F');
+                    saved_progress.Append('F');
                     total = total + 1;
                 }
             }
             if (ix < wm - 1)
             {
-                XMLData.Append('|');
+                saved_progress.Append('|');
             }
         }
 
         // checkmarks saved?
-        XMLData.Append('@');
-        XMLData.Append(string.Empty + done);
+        saved_progress.Append('@');
+        saved_progress.Append(string.Empty + done);
 
-        XMLData.Append('@');
-        XMLData.Append(string.Empty + total);
+        saved_progress.Append('@');
+        saved_progress.Append(string.Empty + total);
 
         // white counter
-        XMLData.Append('@');
-        XMLData.Append(string.Empty + whitecount);
+        saved_progress.Append('@');
+        saved_progress.Append(string.Empty + whitecount);
 
         // color depth  NOTE : segment 4, saved
-        XMLData.Append('@');
-        XMLData.Append(string.Empty + colourdepth);
+        saved_progress.Append('@');
+        saved_progress.Append(string.Empty + colourdepth);
 
 
-        PreviewLabs.PlayerPrefs.SetString(refkey, XMLData.ToString());
+        PreviewLabs.PlayerPrefs.SetString(refkey, saved_progress.ToString());
     }
 
     public List<List<bool>> load_the_completed_list(Int2 specs)
@@ -211,53 +211,53 @@ public class ScriptsThatSaveLoad : FunctionalDataManager
         {
             string thestring = PreviewLabs.PlayerPrefs.GetString(refkey);
 
-            int hm;
-            string tildivid;
+            int wm;
+            string column_marks;
 
             int checker = 0;
             int total = 0;
             int whitect = 0;
-            int squareid = 0;
+            int colourdepth = 0;
 
-            static_pre_stringparts = thestring.Split('@');
+            saved_parts = thestring.Split('@');
 
-            if (static_pre_stringparts.Length == 5)
+            if (saved_parts.Length == 5)
             {
-                if (!(int.TryParse(static_pre_stringparts[1], out checker)))
+                if (!(int.TryParse(saved_parts[1], out checker)))
                 {
-                    Debug.LogError("can't parse string to int: " + static_pre_stringparts[1]);
+                    Debug.LogError("can't parse string to int: " + saved_parts[1]);
                 }
                 /*
                  * lets also just get the total done and total available here ..
                  * */
-                if (!(int.TryParse(static_pre_stringparts[2], out total)))
+                if (!(int.TryParse(saved_parts[2], out total)))
                 {
-                    Debug.LogError("can't parse string to int: " + static_pre_stringparts[2]);
+                    Debug.LogError("can't parse string to int: " + saved_parts[2]);
                 }
 
-                if (!(int.TryParse(static_pre_stringparts[3], out whitect)))
+                if (!(int.TryParse(saved_parts[3], out whitect)))
                 {
-                    Debug.LogError("can't parse string to int: " + static_pre_stringparts[3]);
+                    Debug.LogError("can't parse string to int: " + saved_parts[3]);
                 }
-                if (!(int.TryParse(static_pre_stringparts[4], out squareid)))
+                if (!(int.TryParse(saved_parts[4], out colourdepth)))
                 {
-                    Debug.LogError("can't parse string to int: " + static_pre_stringparts[4]);
+                    Debug.LogError("can't parse string to int: " + saved_parts[4]);
                 }
 
                 // split them out from the 2dim array delimited by a pipe symbol *
-                static_1st_stringparts = static_pre_stringparts[0].Split('|');
+                column_parts = saved_parts[0].Split('|');
 
                 // reload the actual dim2 whatevers
 
-                hm = static_1st_stringparts.Length;
-                for (int ix = 0; ix < hm; ix++)
+                wm = column_parts.Length;
+                for (int ix = 0; ix < wm; ix++)
                 {
                     listresult.Add(new List<bool>());
-                    tildivid = static_1st_stringparts[ix];
-                    int wm = tildivid.Length;
-                    for (int iy = 0; iy < wm; iy++)
+                    column_marks = column_parts[ix];
+                    int hm = column_marks.Length;
+                    for (int iy = 0; iy < hm; iy++)
                     {
-                        if (tildivid[iy].Equals('T'))
+                        if (column_marks[iy].Equals('T'))
                         {
                             listresult[ix].Add(true);
                             checker--;
@@ -272,7 +272,7 @@ public class ScriptsThatSaveLoad : FunctionalDataManager
             }
             else
             {
-                Debug.LogWarning("cannot load 2dim_bool_with_count.  has @ length of " + static_pre_stringparts.Length);
+                Debug.LogWarning("cannot load 2dim_bool_with_count.  has @ length of " + saved_parts.Length);
             }
         }
         return listresult;
