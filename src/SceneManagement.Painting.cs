@@ -186,7 +186,7 @@ public partial class SceneManagement : ScriptsThatSaveLoad {
             RectTransform thepanelL = PalettePanel_L.GetComponent<RectTransform>();
             // Each landscape page shifts the strip up by 0.687 of the parent height. For page 2
             // the anchors become min -2.338 and max 2.061.
-            thepanelL.anchorMax = new Vector2(thepanelL.anchorMax.x, ((687 + (((float)(687 * (palette_first_showing/10))))/1000f)));
+            thepanelL.anchorMax = new Vector2(thepanelL.anchorMax.x, ((687 + ((float)(687 * (palette_first_showing/10))))/1000f));
             thepanelL.anchorMin = new Vector2(thepanelL.anchorMin.x, (-3712 + palette_first_showing/10 * 687)/1000f);
         } else {
             // The goal positions are kept in thousandths as integers, matching the 5050, 250, 687

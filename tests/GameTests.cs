@@ -232,6 +232,7 @@ public class GameTests
 		scene.frames(12);
 		Assert.Equal(-0.5f, game.PalettePanel_P.GetComponent<RectTransform>().anchorMin.x, 3);
 		Assert.Equal(-3.025f, game.PalettePanel_L.GetComponent<RectTransform>().anchorMin.y, 3);
+		Assert.Equal(1.374f, game.PalettePanel_L.GetComponent<RectTransform>().anchorMax.y, 3);
 		game.next_colorset();
 		Assert.Equal("COLORS\n 1 -10 OF 12", Play.text(game.palette_counterText_L));
 		game.prev_colorset();
